@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+/// <summary>
+/// Downloads icons in wwwIcon order into the matching sprite slots, so sprite needs as many entries
+/// as wwwIcon.
+/// </summary>
+public class MyADS : MonoBehaviour {
+
+    public string[] wwwIcon;
+    public Image[] sprite;
+    int _currentDay;
+
+    private void Start()
+    {
+        StartCoroutine(LoadImageUrl());
+    }
+
+    public IEnumerator LoadImageUrl()
+    {
+        for (int i = 0; i < wwwIcon.Length; i++)
+        {
+            // The sprite rect below is fixed at 512×512, so each texture must be at least that
+            // size.
+            WWW www = new WWW(wwwIcon[i]);
+
+            // Wait for download to complete
+            yield return www;
+
+            // assign texture
+            Sprite ImageIc1 = Sprite.Create(www.texture, new Rect(0.0f, 0.0f, 512, 512), new Vector2(0.1f, 0.1f));
+            sprite[i].sprite = ImageIc1;
+            sprite[i].color = Color.white;
+        }
+    }
+
+    public void OpenUrl(string _url)
+    {
+        Application.OpenURL(_url);
+    }
+}
