@@ -108,7 +108,7 @@ public class GameManager : MonoBehaviour {
 						// The half-second wait lets PanelClose cover the screen before the stages
 						// swap.
 						yield return new WaitForSeconds(0.5f);
-						GlobalData.numberStage = 0;
+						if (!testMode) GlobalData.numberStage = 0;
 						Windows[0].SetActive(false);
 						Stages[GlobalData.numberStage].SetActive(true);
 						BlackPanel.Play("PanelOpen");
