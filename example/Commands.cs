@@ -1,6 +1,5 @@
 // Turns the player's typed commands into touches, frame by frame, and prints what a player sees.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -88,7 +87,7 @@ public static class Commands
 		}
 		else
 		{
-			GameObject found = Objects().FirstOrDefault(go => words.Length > 1 && go.name == words[1]);
+			GameObject found = Engine.Active().FirstOrDefault(go => words.Length > 1 && go.name == words[1]);
 			if (found == null)
 			{
 				Console.WriteLine("No active object named " + string.Join(" ", words.Skip(1)));
@@ -114,7 +113,7 @@ public static class Commands
 		Engine.SetButton(true);
 		Touchable touched = null;
 		float nearest = float.MaxValue;
-		foreach (GameObject go in Objects())
+		foreach (GameObject go in Engine.Active())
 		{
 			Touchable t = go.GetComponent<Touchable>();
 			Rect r = go.GetComponent<RectTransform>().rect;
@@ -127,17 +126,6 @@ public static class Commands
 			}
 		}
 		touched?.action();
-	}
-
-	static IEnumerable<GameObject> Objects()
-	{
-		return Engine.Roots.SelectMany(Objects);
-	}
-
-	static IEnumerable<GameObject> Objects(Transform t)
-	{
-		if (!t.gameObject.activeSelf) return Enumerable.Empty<GameObject>();
-		return new[] { t.gameObject }.Concat(Enumerable.Range(0, t.childCount).SelectMany(i => Objects(t.GetChild(i))));
 	}
 
 	// The active objects as a tree, each with its place, size, sprite, colour, text or value.

@@ -167,7 +167,8 @@ namespace UnityEngine
 			}
 		}
 
-		internal static List<GameObject> Active()
+		// The objects active in the scene, in drawing order.
+		public static List<GameObject> Active()
 		{
 			List<GameObject> list = new List<GameObject>();
 			foreach (Transform root in roots) Active(root, list);
