@@ -23,6 +23,14 @@ public class Admob_Runner : MonoBehaviour {
         LoadRewardedVideoAd();
     }
 
+    // The ads go with the scene; the video singleton stays, so its handler is taken off.
+    private void OnDestroy()
+    {
+        bannerView.Destroy();
+        interstitial.Destroy();
+        videoView.OnAdRewarded -= VideoHandelReward;
+    }
+
     private void RequestBanner()
     {
         bannerView = new BannerView(_bannerId, AdSize.SmartBanner, AdPosition.Bottom);
@@ -45,11 +53,14 @@ public class Admob_Runner : MonoBehaviour {
         videoView = RewardBasedVideoAd.Instance;
         AdRequest request = new AdRequest.Builder().Build();
         videoView.LoadAd(request, _videoId);       
+        videoView.OnAdRewarded -= VideoHandelReward;
         videoView.OnAdRewarded += VideoHandelReward;
     }
 
     private void InterstitialHandelClosed(object sender, EventArgs args)
     {
+        // A shown ad is done with once closed; ShowInterstitial requests the next one itself.
+        ((InterstitialAd)sender).Destroy();
         print("Interstitial closed");
     }
 

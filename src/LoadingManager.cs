@@ -49,7 +49,7 @@ public class LoadingManager : MonoBehaviour {
                     Text messageText = message.transform.GetChild(1).GetComponent<Text>();
                     // Shown during the 5-second wait. It is replaced only if the device is still
                     // offline afterwards.
-                    messageText.text = "Connected";
+                    messageText.text = "Connecting...";
                     yield return new WaitForSeconds(5f);
                     // Reachability is read again after the wait, so a connection made during those
                     // 5 seconds lets loading continue.

@@ -21,17 +21,20 @@ public class MyADS : MonoBehaviour {
     {
         for (int i = 0; i < wwwIcon.Length; i++)
         {
-            // The sprite rect below is fixed at 512×512, so each texture must be at least that
-            // size.
             WWW www = new WWW(wwwIcon[i]);
 
             // Wait for download to complete
             yield return www;
 
-            // assign texture
-            Sprite ImageIc1 = Sprite.Create(www.texture, new Rect(0.0f, 0.0f, 512, 512), new Vector2(0.1f, 0.1f));
-            sprite[i].sprite = ImageIc1;
-            sprite[i].color = Color.white;
+            // assign texture; a failed download leaves the slot as it is
+            if (string.IsNullOrEmpty(www.error))
+            {
+                Texture2D texture = www.texture;
+                Sprite ImageIc1 = Sprite.Create(texture, new Rect(0.0f, 0.0f, texture.width, texture.height), new Vector2(0.1f, 0.1f));
+                sprite[i].sprite = ImageIc1;
+                sprite[i].color = Color.white;
+            }
+            www.Dispose();
         }
     }
 

@@ -84,7 +84,7 @@ public class RuleTests : Play
 		Do("network off", "wait 5.1", "tap Reconnect");
 		Text message = Find("MessageText").GetComponent<Text>();
 		Assert.False(Shown("Reconnect"));
-		Assert.Equal("Connected", message.text);
+		Assert.Equal("Connecting...", message.text);
 		Do("wait 5.1");
 		Assert.True(Shown("Reconnect"));
 		Assert.StartsWith("No connection!", message.text);

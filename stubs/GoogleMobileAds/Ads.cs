@@ -44,6 +44,11 @@ namespace GoogleMobileAds.Api
 		{
 			Console.WriteLine("Ad: banner " + adUnitId + " shown at " + position);
 		}
+
+		public void Destroy()
+		{
+			Console.WriteLine("Ad: banner " + adUnitId + " destroyed");
+		}
 	}
 
 	public class InterstitialAd
@@ -74,6 +79,13 @@ namespace GoogleMobileAds.Api
 			loaded = false;
 			Console.WriteLine("Ad: interstitial shown");
 			OnAdClosed?.Invoke(this, EventArgs.Empty);
+		}
+
+		// A destroyed ad is no longer loaded and raises nothing.
+		public void Destroy()
+		{
+			loaded = false;
+			OnAdClosed = null;
 		}
 	}
 

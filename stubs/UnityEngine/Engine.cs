@@ -76,7 +76,7 @@ namespace UnityEngine
 			{
 				go.transform.SetParent(null, false);
 				roots.Remove(go.transform);
-				go.destroyed = true;
+				Destroyed(go.transform);
 			}
 			destroyed.Clear();
 			StopInactiveCoroutines();
@@ -121,7 +121,7 @@ namespace UnityEngine
 		// Empties the scene and builds it again; statics survive.
 		static void Load(string name)
 		{
-			foreach (GameObject go in All()) go.destroyed = true;
+			foreach (Transform root in roots.ToArray()) Destroyed(root);
 			roots.Clear();
 			coroutines.Clear();
 			sceneName = name;
@@ -148,6 +148,18 @@ namespace UnityEngine
 					}
 				}
 			}
+		}
+
+		// Marks the object and its children destroyed and calls OnDestroy on the awoken scripts.
+		static void Destroyed(Transform t)
+		{
+			if (t.gameObject.destroyed) return;
+			t.gameObject.destroyed = true;
+			foreach (Component c in t.gameObject.components)
+			{
+				if (c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy");
+			}
+			foreach (Transform child in t.children) Destroyed(child);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -181,17 +193,6 @@ namespace UnityEngine
 			list.Add(t.gameObject);
 			foreach (Transform child in t.children) Active(child, list);
 			return list;
-		}
-
-		static IEnumerable<GameObject> All()
-		{
-			Stack<Transform> open = new Stack<Transform>(roots);
-			while (open.Count > 0)
-			{
-				Transform t = open.Pop();
-				yield return t.gameObject;
-				foreach (Transform child in t.children) open.Push(child);
-			}
 		}
 
 		static bool Runs(MonoBehaviour b)

@@ -2,10 +2,12 @@
 // network, downloads, art, and the animation, audio and particle components (which only keep their
 // state: nothing is drawn or heard). Not Unity.
 using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -139,20 +141,21 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Fetches a file: or http(s): URL; texture holds the bytes, or none if the fetch failed.
+	/// Fetches a file: or http(s): URL; error says why a fetch failed, texture holds what came.
 	/// </summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient http = new HttpClient();
 		readonly Uri uri;
 		readonly Task<byte[]> download;
+		readonly CancellationTokenSource cancel = new CancellationTokenSource();
 
 		public WWW(string url)
 		{
 			uri = new Uri(url);
-			if (uri.IsFile) download = Task.FromResult(File.Exists(uri.LocalPath) ? File.ReadAllBytes(uri.LocalPath) : new byte[0]);
-			else if (Application.internetReachability == NetworkReachability.NotReachable) download = Task.FromResult(new byte[0]);
-			else download = http.GetByteArrayAsync(uri);
+			if (uri.IsFile) download = File.Exists(uri.LocalPath) ? Task.FromResult(File.ReadAllBytes(uri.LocalPath)) : Task.FromException<byte[]>(new FileNotFoundException("No file " + uri.LocalPath));
+			else if (Application.internetReachability == NetworkReachability.NotReachable) download = Task.FromException<byte[]>(new HttpRequestException("No connection"));
+			else download = http.GetByteArrayAsync(uri, cancel.Token);
 		}
 
 		internal bool isDone
@@ -160,32 +163,50 @@ namespace UnityEngine
 			get { return download.IsCompleted; }
 		}
 
+		// null while the fetch runs and once it has succeeded.
+		public string error
+		{
+			get { return download.IsFaulted ? download.Exception.InnerException.Message : null; }
+		}
+
+		// The size is read from a PNG's header; anything else gives an 8 x 8 placeholder.
 		public Texture2D texture
 		{
 			get
 			{
-				Texture2D t = new Texture2D(0, 0);
+				byte[] bytes = download.IsCompletedSuccessfully ? download.Result : new byte[0];
+				bool png = bytes.Length >= 24 && bytes[1] == 'P' && bytes[2] == 'N' && bytes[3] == 'G';
+				Texture2D t = png ? new Texture2D(BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(16)), BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(20))) : new Texture2D(8, 8);
 				t.name = Path.GetFileName(uri.LocalPath);
-				t.bytes = download.IsCompletedSuccessfully ? download.Result : new byte[0];
 				return t;
 			}
+		}
+
+		// Stops a fetch that still runs.
+		public void Dispose()
+		{
+			cancel.Cancel();
 		}
 	}
 
 	public class Texture2D : Object
 	{
-		internal byte[] bytes = new byte[0];
+		public readonly int width;
+		public readonly int height;
 
 		public Texture2D(int width, int height)
 		{
+			this.width = width;
+			this.height = height;
 		}
 	}
 
 	public class Sprite : Object
 	{
-		// The sprite takes its texture's name.
+		// The sprite takes its texture's name; there is none if the rect leaves the texture.
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
+			if (rect.x < 0 || rect.y < 0 || rect.x + rect.width > texture.width || rect.y + rect.height > texture.height) return null;
 			Sprite sprite = new Sprite();
 			sprite.name = texture.name;
 			return sprite;
