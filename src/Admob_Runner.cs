@@ -73,11 +73,15 @@ public class Admob_Runner : MonoBehaviour {
 
     public void ShowInterstitial()
     {
-        // If nothing has loaded, no ad is shown. Either way a new request follows, so the next
-        // call has a fresh ad.
+        // If nothing has loaded, no ad is shown and the unloaded one is destroyed. Either way a new
+        // request follows, so the next call has a fresh ad.
         if (interstitial.IsLoaded())
         {
             interstitial.Show();
+        }
+        else
+        {
+            interstitial.Destroy();
         }
         RequestInterstitial();
     }
