@@ -193,9 +193,7 @@ public class SliderManager : MonoBehaviour
 				case "Left":
 					if (SelectedObjectCream <= 0)
 					{
-						// Cream wrap bounds are written as 5, so they must track posXCream having
-						// six entries.
-						SelectedObjectCream = 5;
+						SelectedObjectCream = posXCream.Length - 1;
 					}
 					else
 					{
@@ -204,7 +202,7 @@ public class SliderManager : MonoBehaviour
 					break;
 
 				case "Right":
-					if (SelectedObjectCream >= 5)
+					if (SelectedObjectCream >= posXCream.Length - 1)
 					{
 						SelectedObjectCream = 0;
 					}
