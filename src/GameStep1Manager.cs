@@ -128,11 +128,8 @@ public class GameStep1Manager : MonoBehaviour {
 			// The layout groups are turned off so hiding a slot does not shift the others.
 			hGroup [i].enabled = false;
 		}
-		GameObject Obj;
-
-		GameObject Temp = new GameObject ();
-		Temp.name = "Obg " + type;
-		Obj = Temp;
+		GameObject Obj = new GameObject ();
+		Obj.name = "Obg " + type;
 		Image Img = Obj.AddComponent<Image> ();
 		Img.sprite = SpriteIngredients [type];
 		Img.preserveAspect = true;

@@ -114,15 +114,13 @@ public class GameStep5Manager : MonoBehaviour
 		// in.
 		if (IsCooking || IsHoting) return;
 
-		bool _bool = IsOpenedDoor;
-
-		if(_bool == false)
+		if(IsOpenedDoor == false)
 		{
 			Doors[0].SetActive(true);
 			Doors[1].SetActive(false);
 			IsOpenedDoor = true;
 		}
-		else if(_bool == true)
+		else if(IsOpenedDoor == true)
 		{
 			Doors[0].SetActive(false);
 			Doors[1].SetActive(true);

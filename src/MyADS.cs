@@ -30,8 +30,7 @@ public class MyADS : MonoBehaviour {
             if (string.IsNullOrEmpty(www.error))
             {
                 Texture2D texture = www.texture;
-                Sprite ImageIc1 = Sprite.Create(texture, new Rect(0.0f, 0.0f, texture.width, texture.height), new Vector2(0.1f, 0.1f));
-                sprite[i].sprite = ImageIc1;
+                sprite[i].sprite = Sprite.Create(texture, new Rect(0.0f, 0.0f, texture.width, texture.height), new Vector2(0.1f, 0.1f));
                 sprite[i].color = Color.white;
             }
             www.Dispose();
