@@ -29,7 +29,7 @@ public class GameStep1Manager : MonoBehaviour {
 	private GameObject targetObg;
 	private GameObject targetEndObj;
 	private Camera mainCam;
-	private int SelectedType;
+	private int SelectedNumber;
 	private int ScoreComplite;
 	#endregion
 	void Start () {
@@ -41,7 +41,7 @@ public class GameStep1Manager : MonoBehaviour {
 	}
 	void Update () {
 		if(targetObg != null){
-			OnDragObject (targetObg.transform,SelectedType);
+			OnDragObject (targetObg.transform,SelectedNumber);
 		}
 	}
 	void Init(){
@@ -53,21 +53,21 @@ public class GameStep1Manager : MonoBehaviour {
 	/// </summary>
 	void InitIngredients(){
 		List<int> randomList = new List<int>{0,1,2,3,4,5};
-		int[] Int = new int[FirstIngredients.Length];
-		int[] Int2 = new int[SecondIngredients.Length];
+		int[] slotIds = new int[FirstIngredients.Length];
+		int[] outlineIds = new int[SecondIngredients.Length];
 		for(int i = 0; i < FirstIngredients.Length; i++ ){
 			int randomIndex = Random.Range(0, randomList.Count);
-			Int[i] = randomList[randomIndex];
-			// Int2 is filled but never read.
+			slotIds[i] = randomList[randomIndex];
+			// outlineIds is filled but never read.
 			if(i < FirstIngredients.Length - 1){
-				Int2[i] = randomList[randomIndex];
+				outlineIds[i] = randomList[randomIndex];
 			}
 			randomList.Remove(randomList[randomIndex]);
 		}
-		for(int i = 0; i < Int.Length; i++ ){
+		for(int i = 0; i < slotIds.Length; i++ ){
 			// Each ingredient id has a fixed square size, from 80 for id 0 to 220 for id 1, shared
 			// by a slot and its outline.
-			switch(Int[i]){
+			switch(slotIds[i]){
 			case 0:
 				FirstIngredients[i].GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 80);
 				FirstIngredients[i].GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 80);
@@ -105,12 +105,12 @@ public class GameStep1Manager : MonoBehaviour {
 				SecondIngredients[i].GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 180);
 			break;
 			}
-			FirstIngredients[i].sprite = SpriteIngredients[Int[i]];
-			FirstIngredients[i].GetComponent<SelectedObjectScript> ().TypeObject = Int[i];
-			SecondIngredients[i].sprite = SpriteIngredients[Int[i]];
+			FirstIngredients[i].sprite = SpriteIngredients[slotIds[i]];
+			FirstIngredients[i].GetComponent<SelectedObjectScript> ().TypeObject = slotIds[i];
+			SecondIngredients[i].sprite = SpriteIngredients[slotIds[i]];
 			// Records the order so later steps can look it up; GlobalData.SelectedIngredients
 			// needs at least as many entries as FirstIngredients.
-			GlobalData.SelectedIngredients [i] = Int [i];
+			GlobalData.SelectedIngredients [i] = slotIds [i];
 		}
 	}
 	public void OpenFrezzer(){
@@ -141,7 +141,7 @@ public class GameStep1Manager : MonoBehaviour {
 			Obj.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 160);
 		}
 		targetObg = Obj;
-		SelectedType = numberObg;
+		SelectedNumber = numberObg;
 		for (int i = 0; i < SecondIngredients.Length; i++) {
 			// Targets are matched by sprite, so each outline needs a distinct sprite; if there is
 			// no match, targetEndObj keeps its last value.
@@ -150,11 +150,11 @@ public class GameStep1Manager : MonoBehaviour {
 			}
 		}
 	}
-	void OnDragObject(Transform obj,int type){
+	void OnDragObject(Transform obj,int number){
 		if(Input.GetMouseButton(0) && IsDrag ){ 
 			obj.position = new Vector3(mainCam.ScreenToWorldPoint(Input.mousePosition).x,  mainCam.ScreenToWorldPoint(Input.mousePosition).y ,0 );
-			if(FirstIngredients[type].gameObject.activeSelf){
-				FirstIngredients[type].gameObject.SetActive(false);
+			if(FirstIngredients[number].gameObject.activeSelf){
+				FirstIngredients[number].gameObject.SetActive(false);
 			}
 		}else if (Input.GetMouseButtonUp(0)){
 			if(targetEndObj != null){
@@ -172,8 +172,8 @@ public class GameStep1Manager : MonoBehaviour {
 						ReadyNextStage();
 					}
 				}else{
-					if(!FirstIngredients[type].gameObject.activeSelf){
-						FirstIngredients[type].gameObject.SetActive(true);
+					if(!FirstIngredients[number].gameObject.activeSelf){
+						FirstIngredients[number].gameObject.SetActive(true);
 					}
 				}
 				// The proxy is destroyed on every release, whether or not it matched.
@@ -181,7 +181,7 @@ public class GameStep1Manager : MonoBehaviour {
 				targetObg = null;
 				IsDrag = false;
 			}else{
-				FirstIngredients[type].gameObject.SetActive(true);
+				FirstIngredients[number].gameObject.SetActive(true);
 				Destroy(obj.gameObject);
 				targetObg = null;
 				IsDrag = false;
